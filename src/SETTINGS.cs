@@ -1,0 +1,4 @@
+public class SETTINGS {
+
+	static public float visible = 1.0f;
+}
