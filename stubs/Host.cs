@@ -57,13 +57,16 @@ namespace UnityEngine {
 			Time.time += Time.deltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
 			List<MonoBehaviour> live = Live<MonoBehaviour>();
+			List<Rigidbody> bodies = Live<Rigidbody>();
 			Each( live, b => {
 				if (!started.Add( b )) return;
 				IEnumerator start = Call( b, "Start" ) as IEnumerator;
 				if (null != start) b.StartCoroutine( start );
 			} );
 			Each( live, b => Call( b, "FixedUpdate" ) );
-			foreach (Rigidbody body in Live<Rigidbody>()) body.Step();
+			foreach (Rigidbody body in bodies) {
+				if (body) body.Step();
+			}
 			Each( live, b => Call( b, "Update" ) );
 			foreach (Routine r in routines.ToList()) {
 				if (!r.owner || (frame >= r.resume && !Step( r ))) routines.Remove( r );

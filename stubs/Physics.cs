@@ -55,7 +55,7 @@ namespace UnityEngine {
 	}
 
 	public static class LayerMask {
-		public static int NameToLayer ( string name ) { return Array.IndexOf( new[] { "Default", "", "Ignore Raycast" }, name ); }
+		public static int NameToLayer ( string name ) { return "Default" == name ? 0 : "Ignore Raycast" == name ? 2 : -1; }
 	}
 
 	public static class Physics {
