@@ -56,7 +56,7 @@ public class TinkerToy1 : MonoBehaviour {
 			Quaternion.Euler(
 				Random.Range( -45, 45 ),
 				Random.Range( 0, 360 ),
-				Random.Range( 45, 45 )
+				Random.Range( -45, 45 )
 				);
 		// A Rigidbody is added only when the piece has none.
 		if (null == thing.rigidbody)
