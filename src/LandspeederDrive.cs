@@ -150,7 +150,7 @@ public class LandspeederDrive : MonoBehaviour {
 		GUI.DrawTexture( r_Backward, t2d_arrow_up );
 
 		r_Forward = r_Backward;
-		r_Forward.y -= r_Forward.height * 0.8f;;
+		r_Forward.y -= r_Forward.height * 0.8f;
 		GUI.matrix = Matrix4x4.identity;
 		GUI.DrawTexture( r_Forward, t2d_arrow_up );
 	}

@@ -60,7 +60,7 @@ public class TinkerToy1 : MonoBehaviour {
 				);
 		// A Rigidbody is added only when the piece has none.
 		if (null == thing.rigidbody)
-			thing.AddComponent<Rigidbody>();;
+			thing.AddComponent<Rigidbody>();
 		return thing;
 	}
 
