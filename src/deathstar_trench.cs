@@ -15,7 +15,7 @@ public class deathstar_trench : MonoBehaviour {
         GameObject go = Instantiate(Resources.Load("Models/20150619_deathstar_trench1/20150619_deathstar_trench1_prefab")) as GameObject;
         trench = go.transform.Find("pivot");
         home = go.transform.Find("home");
-        home.gameObject.SetActive(!true);
+        home.gameObject.SetActive(false);
         GameObject tie = Instantiate(Resources.Load("Models/20150619_tie1/20150619_tie1_prefab")) as GameObject;
         float angle = 0f;
         while(true) {
@@ -27,7 +27,7 @@ public class deathstar_trench : MonoBehaviour {
             float angle1 = Time.time*1.2f;
             float angle2 = Time.time*0.8f;
             // Offset 10 units forward, swinging up to 2 sideways and 3 vertically around home.
-            tie.transform.position = home.transform.position + new Vector3(Mathf.Sin(angle1)*2f, Mathf.Cos(angle2)*3f, 10f);
+            tie.transform.position = home.position + new Vector3(Mathf.Sin(angle1)*2f, Mathf.Cos(angle2)*3f, 10f);
             yield return null;
         }
     }
