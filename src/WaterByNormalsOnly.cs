@@ -40,7 +40,7 @@ public class WaterByNormalsOnly : MonoBehaviour {
 		mesh.RecalculateNormals();
 		Vector3[] normals = new Vector3[mesh.vertices.Length];
 
-		WaterByNormalsOnly.Phasor[] phasors = new WaterByNormalsOnly.Phasor[numFaces];
+		Phasor[] phasors = new Phasor[numFaces];
 
 		while (true) { 
 			for (int i = 0; i < phasors.Length; i++) {
