@@ -3,7 +3,7 @@ using UnityEngine;
 public class LandspeederHover : MonoBehaviour {
 
 	public Transform[] forceFields;
-	private int irLayer;
+	private int raycastMask;
 
 	private float GroundContactTimer = 0.0f;
 	/// <summary>
@@ -36,7 +36,7 @@ public class LandspeederHover : MonoBehaviour {
 
 	void Start () {
 		// Mask covering every layer except "Ignore Raycast".
-		irLayer = ~(1 << LayerMask.NameToLayer( "Ignore Raycast" ));
+		raycastMask = ~(1 << LayerMask.NameToLayer( "Ignore Raycast" ));
 	}
 
 	void FixedUpdate () {
@@ -54,7 +54,7 @@ public class LandspeederHover : MonoBehaviour {
 		for (int i = 0; i < forceFields.Length; i++) {
 			Transform t = forceFields[i];
 			RaycastHit hit;
-			if (Physics.Raycast( new Ray( t.position, rayDirection ), out hit, rayLength, irLayer )) {
+			if (Physics.Raycast( new Ray( t.position, rayDirection ), out hit, rayLength, raycastMask )) {
 				// The value is 1 when the ground is at the repeller and 0 at full ray length. For
 				// example, a hit 1.5 away with rayLength 3 gives 0.5, or 0.25 when QUADRATIC.
 				float dist = (rayLength - Vector3.Distance( hit.point, t.position )) / rayLength;
