@@ -40,7 +40,7 @@ public class PowerConverterManager : MonoBehaviour {
 	/// The spawn markers are hidden and made non-solid, so they serve only as positions.
 	/// </summary>
 	public static PowerConverterManager Create( Transform pcspawns, GameObject player ) {
-		PowerConverterManager pcm = pcspawns.transform.gameObject.AddComponent<PowerConverterManager>();
+		PowerConverterManager pcm = pcspawns.gameObject.AddComponent<PowerConverterManager>();
 		pcm.player = player;
 		pcm.PowerConverterPrefab = Resources.Load( "Models/powerconverter1/powerconverter1_prefab" );
 		pcm.pcspawns = pcspawns;
